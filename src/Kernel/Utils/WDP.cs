@@ -1,0 +1,4 @@
+namespace Kernel.Utils
+{
+    public enum WDP { WideFormEdit }
+}
