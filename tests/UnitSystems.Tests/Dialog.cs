@@ -4,6 +4,8 @@ using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
@@ -77,8 +79,10 @@ namespace UnitSystems.Tests
             return (T)Form.Controls.Find(name, true)[0];
         }
 
+        /// <summary>Clicks a button once the application was idle, as it always is before a user's click.</summary>
         protected void Click(string button)
         {
+            Idle();
             Find<Button>(button).PerformClick();
         }
 
@@ -146,6 +150,16 @@ namespace UnitSystems.Tests
         protected string Caption(string group)
         {
             return Find<GroupControl>(group).Text;
+        }
+
+        /// <summary>Opens the unit cell's editor and presses its measure units button; look sees the dialog.</summary>
+        protected void PressUnitsButton(Action<Form> look)
+        {
+            View(DUS).FocusedColumn = Col(DUS, "rshp_DUS_MU");
+            View(DUS).ShowEditor();
+            ButtonEdit editor = (ButtonEdit)View(DUS).ActiveEditor;
+            Answer(DialogResult.Cancel, look);
+            editor.PerformClick(((RepositoryItemButtonEdit)editor.Properties).Buttons.Cast<EditorButton>().First(b => "Execute_MeasureUnits".Equals(b.Tag)));
         }
     }
 }

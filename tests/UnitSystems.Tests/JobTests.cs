@@ -134,15 +134,6 @@ namespace UnitSystems.Tests
             Assert.Equal("Metre (m)", selected);
         }
 
-        protected void PressUnitsButton(Action<Form> look)
-        {
-            View(DUS).FocusedColumn = Col(DUS, "rshp_DUS_MU");
-            View(DUS).ShowEditor();
-            ButtonEdit editor = (ButtonEdit)View(DUS).ActiveEditor;
-            Answer(DialogResult.Cancel, look);
-            editor.PerformClick(((DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)editor.Properties).Buttons.Cast<DevExpress.XtraEditors.Controls.EditorButton>().First(b => "Execute_MeasureUnits".Equals(b.Tag)));
-        }
-
         [Fact]
         public void Dependencies_ListTheEntitiesThatUseTheDomain()
         {
