@@ -7,7 +7,7 @@ namespace MeasureUnits
     using Kernel.Data;
 
     // Lists every measure with its units; the given unit or measure is selected.
-    public partial class fMeasureUnits : Form
+    public class fMeasureUnits : Form
     {
         fMeasureUnits(DataManager dm, DMObject obj)
         {

@@ -157,7 +157,8 @@ namespace DevExpress.XtraEditors
         }
 
         public virtual NavigatorButtonType ButtonType => NavigatorButtonType.Custom;
-        public bool Enabled { get => enabled; set { enabled = value; owner?.navigator.Sync(); } }
+        // The navigator's owner sets it on every idle pass: only a change redraws.
+        public bool Enabled { get => enabled; set { if (enabled != value) { enabled = value; owner?.navigator.Sync(); } } }
         public bool Visible { get => visible; set { visible = value; owner?.navigator.Sync(); } }
         public int ImageIndex { get => imageIndex; set { imageIndex = value; owner?.navigator.Sync(); } }
         public string Hint { get => hint; set { hint = value; owner?.navigator.Sync(); } }
