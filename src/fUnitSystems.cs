@@ -49,7 +49,9 @@ namespace UnitSystems
             s.fUnitSystems_Size = bounds.Size;
             s.ItemUnitSystems_scc_USs_SplitterPosition = USs.ItemUnitSystems.scc_USs.SplitterPosition;
             s.ItemUnitSystems_scc_US_Domains_SplitterPosition = USs.ItemUnitSystems.scc_US_Domains.SplitterPosition;
-            s.ItemUnitSystems_DomainDependenciesVisible = USs.ItemUnitSystems.DomainDependenciesVisible;
+            // Opened on a unit system, the panel was collapsed for that opening only.
+            if (FocusedUnitSystem == null)
+                s.ItemUnitSystems_DomainDependenciesVisible = USs.ItemUnitSystems.DomainDependenciesVisible;
             s.Save();
             base.OnFormClosed(e);
         }

@@ -104,11 +104,10 @@ namespace UnitSystems {
                 // The measure-unit editor opens on the current unit when one is set, otherwise on
                 // the domain's measure; with neither, type and object are both null.
                 Measure m = (us != null) && (us.Domain != null) ? us.Domain.Measure : null;
-                // Both branches yield typeof(MeasureUnit): a set unit selects it, and a bare
-                // measure also asks for the unit list, so the type is null only when both are
-                // missing.
+                // The type is the category of the object it opens on: a set unit, else the bare
+                // measure; null only when both are missing.
                 Type type = (um != null) ? typeof(MeasureUnit) : null;
-                type = (type == null) && (m != null) ? typeof(MeasureUnit) : type;
+                type = (type == null) && (m != null) ? typeof(Measure) : type;
                 // The unit wins over the measure when both exist, matching the choice of type
                 // above.
                 DMObject obj = (DMObject)um ?? m;
@@ -122,7 +121,7 @@ namespace UnitSystems {
             {
                 Boolean b = FocusObjectInGrid(this.rshp_DM_UnitSystems, focusedObject);
                 // When the system was found and focused, the list and dependency panels are
-                // collapsed; when it was not, both panels stay open.
+                // collapsed; when it was not, both panels are opened.
                 UnitSystemsListVisible = !b;
                 DomainDependenciesVisible = !b;
             }
@@ -212,7 +211,7 @@ namespace UnitSystems {
                         e.Value = (e.Value as string).Trim();
                 }
                 else if ((view.FocusedColumn == attr_DomainInUS_Decimals) && (e.Value == null))
-                    e.Value = 0d;
+                    e.Value = 0m;
             }
         }
 

@@ -220,6 +220,7 @@ namespace DevExpress.XtraEditors
 
     public class SpinEdit : ButtonEdit
     {
+        bool blank;     // the text was cleared: a NumericUpDown puts its last value back when it loses focus
         NumericUpDown Spin => (NumericUpDown)inner;
         decimal Clamp(decimal d) => Math.Max(Spin.Minimum, Math.Min(Spin.Maximum, d));
         internal override void Build() { }
@@ -228,7 +229,10 @@ namespace DevExpress.XtraEditors
         {
             var p = (RepositoryItemSpinEdit)item;
             bool limits = p.MinValue != 0 || p.MaxValue != 0;
-            return new NumericUpDown { Minimum = limits ? p.MinValue : decimal.MinValue, Maximum = limits ? p.MaxValue : decimal.MaxValue };
+            var spin = new NumericUpDown { Minimum = limits ? p.MinValue : decimal.MinValue, Maximum = limits ? p.MaxValue : decimal.MaxValue };
+            var text = spin.Controls.OfType<TextBox>().First();
+            text.TextChanged += (s, e) => { if (text.Focused) blank = string.IsNullOrWhiteSpace(text.Text); };
+            return spin;
         }
 
         // A decimal, or null when the text was cleared.
@@ -237,12 +241,13 @@ namespace DevExpress.XtraEditors
             get
             {
                 decimal d;
-                return string.IsNullOrWhiteSpace(Spin.Text) ? null : (object)(decimal.TryParse(Spin.Text, out d) ? Clamp(d) : Spin.Value);
+                return blank || string.IsNullOrWhiteSpace(Spin.Text) ? null : (object)(decimal.TryParse(Spin.Text, out d) ? Clamp(d) : Spin.Value);
             }
             set
             {
                 decimal d;
-                if (decimal.TryParse(Convert.ToString(value), out d))
+                blank = !decimal.TryParse(Convert.ToString(value), out d);
+                if (!blank)
                     Spin.Value = Clamp(d);
                 else
                     Spin.Controls.OfType<TextBox>().First().Text = "";

@@ -62,6 +62,13 @@ namespace DevExpress.XtraGrid
             (mainView as ColumnView)?.grid.Focus();
         }
 
+        // Focus leaving the grid posts its editor, before another control can reread the rows.
+        protected override void OnLeave(EventArgs e)
+        {
+            (mainView as ColumnView)?.CloseEditor();
+            base.OnLeave(e);
+        }
+
         public void BeginInit() { }
         public void EndInit() { }
     }
@@ -547,14 +554,28 @@ namespace DevExpress.XtraGrid.Views.Base
                 FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, handle));
         }
 
-        // A user's move (click, keys): posts the editor, then focuses the new row.
+        // A user's move (click, keys): posts the editor, then focuses the new row; when the post reread the
+        // rows, the new row's object and the column are focused again.
         void OnCurrentCellChanged()
         {
             if (suppress > 0 || grid.CurrentCell == null)
                 return;
-            int v = version;
-            if (editor != null && (!Post() || v != version || grid.CurrentCell == null))
+            int v = version, c = grid.CurrentCell.ColumnIndex;
+            object target = grid.CurrentCell.RowIndex < rows.Count ? rows[grid.CurrentCell.RowIndex].Obj : null;
+            if (editor != null && (!Post() || grid.CurrentCell == null))
                 return;
+            if (v != version)
+            {
+                int h = data.FindIndex(r => r.Obj == target);
+                if (h >= 0)
+                {
+                    suppress++;
+                    grid.CurrentCell = grid[c, Disp(h)];
+                    suppress--;
+                    SetFocus(h, false);
+                }
+                return;
+            }
             int d = grid.CurrentCell.RowIndex;
             if (d < rows.Count && rows[d].Handle != focused)
                 SetFocus(rows[d].Handle, false);
@@ -618,12 +639,16 @@ namespace DevExpress.XtraGrid.Views.Base
             return c.SortMode == ColumnSortMode.DisplayText || !(v == null || v is IComparable) ? Text(c, v) : v;
         }
 
+        // The focused column is kept for the new rows.
         void ResetRows()
         {
+            int col = grid.CurrentCell?.ColumnIndex ?? -1;
             suppress++;
             grid.RowCount = 0;
             if (grid.ColumnCount > 0)
                 grid.RowCount = rows.Count;
+            if (col >= 0 && col < grid.ColumnCount && rows.Count > 0)
+                grid.CurrentCell = grid[col, 0];
             suppress--;
             grid.Invalidate();
         }
@@ -648,14 +673,17 @@ namespace DevExpress.XtraGrid.Views.Base
             Resort();
         }
 
+        // A grouped column is sorted ascending without an entry; its click keeps the other columns' sorting.
         void ToggleSort(GridColumn c)
         {
             if (c.OptionsColumn.AllowSort == DefaultBoolean.False)
                 return;
-            var order = c.SortOrder == ColumnSortOrder.Ascending ? ColumnSortOrder.Descending : ColumnSortOrder.Ascending;
+            var order = c.SortOrder == ColumnSortOrder.Ascending || (c.GroupIndex >= 0 && c.SortOrder == ColumnSortOrder.None)
+                ? ColumnSortOrder.Descending : ColumnSortOrder.Ascending;
             sortLock++;
-            foreach (var s in SortInfo.Where(s => s.Column.GroupIndex < 0).ToList())
-                SortInfo.Remove(s);
+            if (c.GroupIndex < 0)
+                foreach (var s in SortInfo.Where(s => s.Column.GroupIndex < 0).ToList())
+                    SortInfo.Remove(s);
             sortLock--;
             SortInfo.Add(new GridColumnSortInfo(c, order));
         }
@@ -785,6 +813,12 @@ namespace DevExpress.XtraGrid.Views.Base
             var hit = HitTest(e.X, e.Y);
             bool same = CurrentCell != null && CurrentCell.RowIndex == hit.RowIndex && CurrentCell.ColumnIndex == hit.ColumnIndex;
             base.OnMouseDown(e);
+            // A post that reread the rows may have moved the current cell off the clicked one.
+            if (CurrentCell != null && !CurrentCell.Selected)
+            {
+                ClearSelection();
+                CurrentCell.Selected = true;
+            }
             if (e.Button == MouseButtons.Left && hit.Type == DataGridViewHitTestType.Cell
                 && (same || view.optionsBehavior.EditorShowMode != EditorShowMode.MouseDownFocused))
                 view.ShowEditor();

@@ -96,6 +96,12 @@ namespace UnitSystems.Tests
             return (GridView)Find<GridControl>(grid).MainView;
         }
 
+        /// <summary>The grid's cells, where a user's clicks and keys land.</summary>
+        protected DataGridView Cells(string grid)
+        {
+            return Find<GridControl>(grid).Controls.OfType<DataGridView>().First();
+        }
+
         protected GridColumn Col(string grid, string column)
         {
             return View(grid).Columns.Cast<GridColumn>().First(c => c.Name == column);

@@ -40,6 +40,7 @@ namespace UnitSystems.Tests
                 Assert.False(Form.USs.ItemUnitSystems.UnitSystemsListVisible);
                 Assert.False(Form.USs.ItemUnitSystems.DomainDependenciesVisible);
             }, System("SI"));
+            Assert.True(Settings.Default.ItemUnitSystems_DomainDependenciesVisible);
         }
 
         [Fact]
@@ -82,6 +83,15 @@ namespace UnitSystems.Tests
                 Assert.Equal(new[] { "Base", "Imperial" }, Texts(US, "attr_UnitSystem_Name"));
                 Assert.Equal("Metric", System("Base").Comment);
                 Assert.Equal("Base - domains list", Caption("gc_US_Domains"));
+                View(US).FocusedColumn = Col(US, "attr_UnitSystem_Name");
+                View(US).ShowEditor();
+                View(US).ActiveEditor.EditValue = "Zulu";
+                DataGridView cells = Cells(US);
+                System.Drawing.Rectangle imperial = cells.GetCellDisplayRectangle(0, 1, false);
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cells,
+                    new object[] { new MouseEventArgs(MouseButtons.Left, 1, imperial.X + 5, imperial.Y + 5, 0) });
+                Assert.Same(System("Imperial"), Focused(US));
+                Assert.True(cells.CurrentCell.Selected);
             });
         }
 
@@ -106,18 +116,41 @@ namespace UnitSystems.Tests
         {
             Run(() =>
             {
+                FocusRow(DUS, "rshp_DUS_Domain", "Pipe length");
+                Edit(DUS, "attr_DomainInUS_Decimals", null);
+                Assert.False(Form.USs.IsDataChanged);
+                FocusRow(DUS, "rshp_DUS_Domain", "Wall thickness");
+                View(DUS).FocusedColumn = Col(DUS, "attr_DomainInUS_Decimals");
+                View(DUS).ShowEditor();
+                TextBox typed = View(DUS).ActiveEditor.Controls[0].Controls.OfType<TextBox>().First();
+                typed.Focus();
+                typed.Text = "";
+                DataGridView cells = Cells(DUS);
+                cells.Focus();
+                cells.CurrentCell = cells[cells.CurrentCell.ColumnIndex, 0];
+                Assert.Equal(0, Row("Imperial", "Wall thickness").Decimals);
                 FocusRow(US, "attr_UnitSystem_Name", "SI");
                 FocusRow(DUS, "rshp_DUS_Domain", "Pressure");
                 Assert.Equal("Pressure", View(DUS).GetRowCellDisplayText(View(DUS).FocusedRowHandle, Col(DUS, "func_Domain_Measure")));
                 MeasureUnits.MeasureUnit bar = DM.GetObjects("DM_MeasureUnits").Cast<MeasureUnits.MeasureUnit>().First(u => u.Name == "Bar");
                 Edit(DUS, "rshp_DUS_MU", bar);
                 Edit(DUS, "attr_DomainInUS_Decimals", null);
-                Edit(DUS, "attr_Domain_Comment", "Absolute");
+                Assert.Same(Col(DUS, "attr_DomainInUS_Decimals"), View(DUS).FocusedColumn);
+                View(DUS).FocusedColumn = Col(DUS, "attr_Domain_Comment");
+                View(DUS).ShowEditor();
+                View(DUS).ActiveEditor.EditValue = "Absolute";
+                cells.CurrentCell = cells[cells.CurrentCell.ColumnIndex, cells.CurrentCell.RowIndex + 1];
+                Assert.Equal("Temperature", ((DomainInUS)Focused(DUS)).Domain.Name);
                 DomainInUS row = Row("SI", "Pressure");
                 Assert.Same(bar, row.MeasureUnit);
-                Assert.Equal("Bar (bar)", View(DUS).GetRowCellDisplayText(View(DUS).FocusedRowHandle, Col(DUS, "rshp_DUS_MU")));
+                Assert.Equal("Bar (bar)", View(DUS).GetRowCellDisplayText(Array.IndexOf(Texts(DUS, "rshp_DUS_Domain"), "Pressure"), Col(DUS, "rshp_DUS_MU")));
                 Assert.Equal(0, row.Decimals);
                 Assert.Equal("Absolute", row.Domain.Comment);
+                View(DUS).ShowEditor();
+                View(DUS).ActiveEditor.EditValue = "Lost";
+                Cells(US).Focus();
+                FocusRow(US, "attr_UnitSystem_Name", "Imperial");
+                Assert.Equal("Lost", Row("SI", "Temperature").Domain.Comment);
             });
         }
 
@@ -164,6 +197,10 @@ namespace UnitSystems.Tests
                 Assert.True(View(DUS).IsGroupRow(-1));
                 Assert.Empty(Find<TreeView>("tv_DomainDependencies").Nodes);
                 Assert.Equal("Domain dependencies", Caption("gc_DomainDependencies"));
+                DataGridView cells = Cells(DUS);
+                typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cells,
+                    new object[] { new DataGridViewCellMouseEventArgs(1, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+                Assert.Equal(new[] { "Temperature", "Pressure", "Pipe diameter", "Pipe length", "Wall thickness" }, Texts(DUS, "rshp_DUS_Domain"));
                 Navigate(DUS, "ClearGrouping");
                 Assert.Equal(0, View(DUS).GroupCount);
                 Navigate(DUS, "RowAutoHeight");
@@ -197,12 +234,14 @@ namespace UnitSystems.Tests
             {
                 FocusRow(US, "attr_UnitSystem_Name", "SI");
                 Edit(US, "attr_UnitSystem_Name", "Metric");
+                Row("Metric", "Pressure").SetValue("Decimals", 2.5m);
                 Click("b_Save");
                 Idle();
                 Assert.False(Find<Button>("b_Save").Enabled);
                 Assert.False(Find<Button>("b_Undo").Enabled);
             });
             Assert.Contains("Metric", new DataManager(DataFile).GetObjects("DM_UnitSystems").Select(u => u.ToString()));
+            Assert.Equal(2, new DataManager(DataFile).GetObjects(typeof(DomainInUS)).Cast<DomainInUS>().First(r => r.ID == Row("Metric", "Pressure").ID).Decimals);
         }
 
         [Fact]

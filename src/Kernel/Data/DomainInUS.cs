@@ -1,6 +1,7 @@
 namespace Kernel.Data
 {
     using System;
+    using System.Globalization;
     using MeasureUnits;
 
     public class DomainInUS : DMObject
@@ -9,13 +10,13 @@ namespace Kernel.Data
         public Domain Domain { get { return GetValue("DUS_Domain") as Domain; } }
         public MeasureUnit MeasureUnit { get { return GetValue("DUS_MU") as MeasureUnit; } }
 
-        // Stored as loaded ("3") or as set (0, 2d, 2m).
+        // Stored as loaded ("3", "2.5") or as set (0, 0m, 2.5m).
         public int Decimals
         {
             get
             {
                 object value = GetValue("Decimals");
-                return value == null ? 0 : Convert.ToInt32(value);
+                return value == null ? 0 : Convert.ToInt32(Convert.ToDecimal(value, CultureInfo.InvariantCulture));
             }
         }
 
