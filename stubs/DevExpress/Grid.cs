@@ -555,25 +555,21 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         // A user's move (click, keys): posts the editor, then focuses the new row; when the post reread the
-        // rows, the new row's object and the column are focused again.
+        // rows, the new row's object is focused again.
         void OnCurrentCellChanged()
         {
             if (suppress > 0 || grid.CurrentCell == null)
                 return;
-            int v = version, c = grid.CurrentCell.ColumnIndex;
+            int v = version;
             object target = grid.CurrentCell.RowIndex < rows.Count ? rows[grid.CurrentCell.RowIndex].Obj : null;
             if (editor != null && (!Post() || grid.CurrentCell == null))
                 return;
             if (v != version)
             {
+                // The reread kept the column (ResetRows); the row is found by its object.
                 int h = data.FindIndex(r => r.Obj == target);
                 if (h >= 0)
-                {
-                    suppress++;
-                    grid.CurrentCell = grid[c, Disp(h)];
-                    suppress--;
                     SetFocus(h, false);
-                }
                 return;
             }
             int d = grid.CurrentCell.RowIndex;
