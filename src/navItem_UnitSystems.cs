@@ -88,8 +88,8 @@ namespace UnitSystems {
             // Supplies the unbound Measure column; rows without a domain show an empty cell.
             if (aCode.Equals("Domain_Measure"))
             {
-                DomainInUS us = (aObject as DomainInUS);
-                return ((us == null) || (us.Domain == null)) ? null : us.Domain.Measure;
+                DomainInUS dus = (aObject as DomainInUS);
+                return ((dus == null) || (dus.Domain == null)) ? null : dus.Domain.Measure;
             }
             return null;
         }
@@ -99,11 +99,11 @@ namespace UnitSystems {
             if ((sender is Control) && ((sender as Control).Tag == le_DUS_MU))
             {
                 handled = true;
-                DomainInUS us = (gridView_DUS_System.GetFocusedRow() as DomainInUS);
-                MeasureUnit um = us != null ? us.MeasureUnit : null;
+                DomainInUS dus = (gridView_DUS_System.GetFocusedRow() as DomainInUS);
+                MeasureUnit um = dus != null ? dus.MeasureUnit : null;
                 // The measure-unit editor opens on the current unit when one is set, otherwise on
                 // the domain's measure; with neither, type and object are both null.
-                Measure m = (us != null) && (us.Domain != null) ? us.Domain.Measure : null;
+                Measure m = (dus != null) && (dus.Domain != null) ? dus.Domain.Measure : null;
                 // The type is the category of the object it opens on: a set unit, else the bare
                 // measure; null only when both are missing.
                 Type type = (um != null) ? typeof(MeasureUnit) : null;
@@ -151,10 +151,10 @@ namespace UnitSystems {
                 // domains of other systems are not searched.
                 UnitSystem mUS = (gridView_DM_UnitSystems.GetFocusedRow() as UnitSystem);
                 if (mUS != null)
-                    foreach (DomainInUS us in mUS.Childs("DUS_System"))
-                        if (us.Domain == mObject)
+                    foreach (DomainInUS dus in mUS.Childs("DUS_System"))
+                        if (dus.Domain == mObject)
                         {
-                            FocusObjectInGrid(rshp_DUS_System, us);
+                            FocusObjectInGrid(rshp_DUS_System, dus);
                             break;
                         }
                 GridColumn col = FindAttrInGrid(rshp_DUS_System, mObject, mCode);
@@ -228,10 +228,10 @@ namespace UnitSystems {
                 // for them.
                 if (!((handle == GridControl.InvalidRowHandle) || gridView_DUS_System.IsGroupRow(handle)))
                 {
-                    DomainInUS us = (gridView_DUS_System.GetFocusedRow() as DomainInUS);
-                    if ((us != null) && (us.Domain != null))
+                    DomainInUS dus = (gridView_DUS_System.GetFocusedRow() as DomainInUS);
+                    if ((dus != null) && (dus.Domain != null))
                     {
-                        Int64 domainId = us.Domain.ID;
+                        Int64 domainId = dus.Domain.ID;
                         foreach (Entity entity in base.DataManager.DataModel.Entities.OrderBy(entity => entity.Name))
                         {
                             TreeNode node = new TreeNode()
@@ -275,8 +275,8 @@ namespace UnitSystems {
             int handle = gridView_DUS_System.FocusedRowHandle;
             if (!((handle == GridControl.InvalidRowHandle) || gridView_DUS_System.IsGroupRow(handle)))
             {
-                DomainInUS us = (gridView_DUS_System.GetFocusedRow() as DomainInUS);
-                Domain dom = (us != null) ? us.Domain : null;
+                DomainInUS dus = (gridView_DUS_System.GetFocusedRow() as DomainInUS);
+                Domain dom = (dus != null) ? dus.Domain : null;
                 if (dom == null)
                     gc_DomainDependencies.Text = DD_EmptyCaption;
                 else if (dom != null)
