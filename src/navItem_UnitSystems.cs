@@ -56,10 +56,9 @@ namespace UnitSystems {
                 UnitSystem aObj = (gc.MainView as ColumnView).GetFocusedRow() as UnitSystem;
                 if (aObj != null)
                 {
-                    string s = String.Format(dlg_Delete_Message, aObj.ToString());
                     // The row is removed only after a Yes answer; with no focused unit system
                     // nothing is asked.
-                    if (dlg_Question_YesNo(s, dlg_Delete_Caption))
+                    if (dlg_Question_YesNo(String.Format(dlg_Delete_Message, aObj.ToString()), dlg_Delete_Caption))
                         (gc.MainView as ColumnView).DeleteRow((gc.MainView as ColumnView).FocusedRowHandle);
                 }
             }
@@ -111,7 +110,7 @@ namespace UnitSystems {
                 // The unit wins over the measure when both exist, matching the choice of type
                 // above.
                 DMObject obj = (DMObject)um ?? m;
-                MeasureUnits.fMeasureUnits.Execute(base.DataManager, (type), (obj));
+                MeasureUnits.fMeasureUnits.Execute(base.DataManager, type, obj);
             }
         }
 
@@ -175,7 +174,7 @@ namespace UnitSystems {
             UnitSystem sys = gridView_DM_UnitSystems.GetFocusedRow() as UnitSystem;
             if (sys == null)
                 gc_US_Domains.Text = US_EmptyCaption;
-            else if (sys != null)
+            else
             {
                 // A name made only of spaces counts as empty and gets the placeholder caption
                 // instead of a caption with a blank name.
@@ -195,7 +194,7 @@ namespace UnitSystems {
         {
             // Unit cells show the unit's full name rather than the lookup's own text.
             if (e.Value is MeasureUnit)
-                e.DisplayText = ((e.Value as MeasureUnit).GetFullName()).ToString();
+                e.DisplayText = (e.Value as MeasureUnit).GetFullName();
         }
 
         private void gridView_ValidatingEditor(object sender, BaseContainerValidateEditorEventArgs e)
@@ -279,7 +278,7 @@ namespace UnitSystems {
                 Domain dom = (dus != null) ? dus.Domain : null;
                 if (dom == null)
                     gc_DomainDependencies.Text = DD_EmptyCaption;
-                else if (dom != null)
+                else
                 {
                     // Same rule as the unit system caption: a blank domain name shows the
                     // placeholder.
