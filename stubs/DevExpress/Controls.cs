@@ -106,7 +106,7 @@ namespace DevExpress.XtraEditors
             set
             {
                 fixedPanel = value;
-                sc.FixedPanel = (System.Windows.Forms.FixedPanel)(int)value;  // same None/Panel1/Panel2 order
+                sc.FixedPanel = (System.Windows.Forms.FixedPanel)value;  // same None/Panel1/Panel2 order
                 Apply();
             }
         }
@@ -282,9 +282,8 @@ namespace DevExpress.XtraEditors
                 Button u;
                 if (!ui.TryGetValue(b, out u))
                 {
-                    var nb = b;
                     Controls.Add(ui[b] = u = new Button { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Margin = new Padding(1), TabStop = false, TextImageRelation = TextImageRelation.ImageBeforeText });
-                    u.Click += (s, e) => buttons.DoClick(nb);
+                    u.Click += (s, e) => buttons.DoClick(b);
                 }
                 Controls.SetChildIndex(u, i++);
                 u.Visible = b.Visible;

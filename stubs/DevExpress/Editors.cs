@@ -208,9 +208,8 @@ namespace DevExpress.XtraEditors
         {
             foreach (var b in (item as RepositoryItemButtonEdit).Buttons.Where(b => b.Visible && b.Kind != ButtonPredefines.Combo).Reverse())
             {
-                var eb = b;
                 var u = new Button { Text = b.Image != null || b.Caption != "" ? b.Caption : "...", Image = b.Image, Width = 26, Dock = DockStyle.Right, Enabled = b.Enabled, TabStop = false };
-                u.Click += (s, e) => PerformClick(eb);
+                u.Click += (s, e) => PerformClick(b);
                 Controls.Add(u);
             }
         }

@@ -717,7 +717,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 d.FillWeight = Math.Max(1, c.Width);
                 d.DefaultCellStyle.BackColor = c.AppearanceCell.Options.UseBackColor ? c.AppearanceCell.BackColor : Color.Empty;
                 d.SortMode = c.OptionsColumn.AllowSort == DefaultBoolean.False ? DataGridViewColumnSortMode.NotSortable : DataGridViewColumnSortMode.Programmatic;
-                d.HeaderCell.SortGlyphDirection = (SortOrder)(int)c.SortOrder;  // same None/Ascending/Descending order
+                d.HeaderCell.SortGlyphDirection = (SortOrder)c.SortOrder;  // same None/Ascending/Descending order
             }
             var hp = appearance.HeaderPanel;
             grid.ColumnHeadersDefaultCellStyle.Alignment = hp.Options.UseTextOptions && hp.TextOptions.HAlignment == HorzAlignment.Center
