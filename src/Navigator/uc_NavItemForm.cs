@@ -122,8 +122,7 @@ namespace Navigator
             foreach (GridHandler h in handlers)
                 h.ObjectToControl();
             DMObject obj = aModification.Object;
-            ValueChanged vc = aModification as ValueChanged;
-            string code = vc != null ? vc.Code : null;
+            string code = (aModification as ValueChanged)?.Code;
             if (!DoShowModificationPlace(aModification, obj, code))
                 foreach (GridHandler h in handlers)
                     if (FocusObjectInGrid(h.Grid, obj))
@@ -309,10 +308,7 @@ namespace Navigator
                 if (e.IsGetData)
                     e.Value = target.GetValue(Code(col));
                 else if (e.IsSetData)
-                {
-                    object value = e.Value;
-                    form.Change(String.Format("Change {0} of '{1}'", col.Caption, target), () => target.SetValue(Code(col), value));
-                }
+                    form.Change(String.Format("Change {0} of '{1}'", col.Caption, target), () => target.SetValue(Code(col), e.Value));
             }
 
             private void RowDeleting(object sender, RowDeletingEventArgs e)
