@@ -6,7 +6,7 @@ using Xunit;
 
 namespace UnitSystems.Tests
 {
-    /// <summary>The rules the jobs rest on: the save baseline, undo groups, checks, captions, the tree.</summary>
+    /// <summary>The rules the dialog rests on: the save baseline, undo groups, checks, captions, the tree.</summary>
     public class RuleTests : Dialog
     {
         private int SystemsInFile()

@@ -9,8 +9,8 @@ using Xunit;
 
 namespace UnitSystems.Tests
 {
-    /// <summary>One test a job of the dialog, run from the start's call as a user runs it.</summary>
-    public class JobTests : Dialog
+    /// <summary>One test for each thing a user does in the dialog, run from the start's call.</summary>
+    public class DialogTests : Dialog
     {
         [Fact]
         public void Open_ShowsTheDataAndKeepsTheLayout()
